@@ -22,8 +22,7 @@ namespace JaldeVik
             get { return this._currentState; }
             set
             {
-                var newState = value;
-                switch(newState)
+                switch(value)
                 {
                     case StateMainScreen.Top:
                         TextMain.Text = Properties.Resources.Message_Main_Top;
