@@ -25,28 +25,28 @@ namespace JaldeVik
         public static bool DoSetting(SettingsMode mode)
         {
             var ret = false;
-            bool isCameraLockEnabled = true;
+            bool isLockCameraEnabled = true;
             bool isAccelStartUpEnabled = true;
             var acMode  = CriticalBatteryActionMode.Shutdown;
             var dcMode  = CriticalBatteryActionMode.Shutdown;
 
                 if (mode == SettingsMode.Preferred)
                 {
-                    isCameraLockEnabled     = false;
+                    isLockCameraEnabled     = false;
                     isAccelStartUpEnabled   = false;
                     acMode                  = CriticalBatteryActionMode.Shutdown;
                     dcMode                  = CriticalBatteryActionMode.Shutdown;
             }
             else if (mode == SettingsMode.FactoryDefault)
             {
-                isCameraLockEnabled = true;
+                isLockCameraEnabled = true;
                 isAccelStartUpEnabled = true;
                 acMode = CriticalBatteryActionMode.Shutdown;
                 dcMode = CriticalBatteryActionMode.Shutdown;
             }
 
 
-            if ( SetLockCamera( isCameraLockEnabled ) && SetAccelStartUp( isAccelStartUpEnabled ) && SetCriticalBatteryAction(acMode, dcMode))
+            if ( SetLockCamera( isLockCameraEnabled ) && SetAccelStartUp( isAccelStartUpEnabled ) && SetCriticalBatteryAction(acMode, dcMode))
             {
                 ret = true;
             }
